@@ -192,8 +192,7 @@ public class ProjectileScript : MonoBehaviour
             Destroy(hitWallObj, 0.5f);
         }
 
-        // Uses the literal 10, not mMaxBounces, so changing that field has no effect here.
-        if (mBounces >= 10)
+        if (mBounces >= mMaxBounces)
         {
             GameObject hitWallObj = (GameObject)Instantiate(mHitWallParticleEffect, transform.position, Quaternion.identity);
             Destroy(hitWallObj, 1f);

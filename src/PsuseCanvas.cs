@@ -98,7 +98,7 @@ public class PsuseCanvas : MonoBehaviour
 
             for(int i = 0;i < audioSources.Length;i++)
             {
-                audioSources[i].mute = true;
+                audioSources[i].mute = false;
             }
         }
         else
@@ -109,7 +109,7 @@ public class PsuseCanvas : MonoBehaviour
 
             for (int i = 0; i < audioSources.Length; i++)
             {
-                audioSources[i].mute = false;
+                audioSources[i].mute = true;
             }
         }
 
@@ -119,19 +119,18 @@ public class PsuseCanvas : MonoBehaviour
         bool bMusic = PlayerPrefs.GetInt("MUSIC", 0) > 0;
         Camera cameral = FindObjectOfType<Camera>() as Camera;
         AudioSource audioSource = cameral.GetComponent<AudioSource>() as AudioSource;
-        // Mutes differ from Start here: MUSIC above 0 unmutes.
         if (bMusic)
         {
             if (audioSource != null)
             {
-                audioSource.mute = false;
+                audioSource.mute = true;
             }
         }
         else
         {
             if (audioSource != null)
             {
-                audioSource.mute = true;
+                audioSource.mute = false;
             }
         }
     }
