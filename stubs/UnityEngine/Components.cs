@@ -28,7 +28,7 @@ namespace UnityEngine
     {
         Material mMaterial;
         public int sortingOrder;
-        public Material material { get => mMaterial ??= new Material(); set => mMaterial = value; }
+        public Material material => mMaterial ??= new Material();
     }
 
     public class SpriteRenderer : Renderer
@@ -41,11 +41,7 @@ namespace UnityEngine
 
     public class MeshFilter : Component { }
 
-    public class Texture2D : Object
-    {
-        public int width, height;
-        public Texture2D(int width, int height) { this.width = width; this.height = height; }
-    }
+    public class Texture2D : Object { }
 
     public class Sprite : Object
     {
@@ -61,17 +57,7 @@ namespace UnityEngine
         public static Object Load(string path)
         {
             string file = Path.Combine(AppContext.BaseDirectory, "Resources", path + ".png");
-            if (!File.Exists(file))
-            {
-                return null;
-            }
-            byte[] header = new byte[24];
-            using (FileStream stream = File.OpenRead(file))
-            {
-                stream.ReadExactly(header);
-            }
-            // A PNG's width and height stand big-endian at bytes 16 and 20.
-            return new Texture2D(header[18] << 8 | header[19], header[22] << 8 | header[23]) { name = path };
+            return File.Exists(file) ? new Texture2D { name = path } : null;
         }
     }
 
