@@ -22,6 +22,8 @@ namespace UnityEngine
             Vector2 mine = transform.position;
             return onX ? Math.Abs(mine.x - center.x) < HalfSize.x + half.x : Math.Abs(mine.y - center.y) < HalfSize.y + half.y;
         }
+
+        internal bool Overlaps(Vector2 center, Vector2 half) => Overlaps(center, half, true) && Overlaps(center, half, false);
     }
 
     public class BoxCollider2D : Collider2D
@@ -57,7 +59,7 @@ namespace UnityEngine
             int count = 0;
             foreach (Collider2D collider in Colliders())
             {
-                if (count < results.Length && collider.Overlaps(point, size * 0.5f, true) && collider.Overlaps(point, size * 0.5f, false))
+                if (count < results.Length && collider.Overlaps(point, size * 0.5f))
                 {
                     results[count++] = collider;
                 }
@@ -75,8 +77,7 @@ namespace UnityEngine
                 Vector2 to = new Vector2(from.x + body.velocity.x * dt, from.y + body.velocity.y * dt);
                 Collider2D own = body.GetComponent<Collider2D>();
                 Collider2D hit = own == null ? null : colliders.FirstOrDefault(c => c.attachedRigidbody != body && c != null
-                    && c.Overlaps(to, own.HalfSize, true) && c.Overlaps(to, own.HalfSize, false)
-                    && !(c.Overlaps(from, own.HalfSize, true) && c.Overlaps(from, own.HalfSize, false)));
+                    && c.Overlaps(to, own.HalfSize) && !c.Overlaps(from, own.HalfSize));
                 if (hit == null)
                 {
                     body.transform.position = new Vector3(to.x, to.y, body.transform.position.z);
