@@ -24,13 +24,10 @@ public class AIGunRotate : MonoBehaviour {
         {
             bAdd = false;
             mCurAngles--;
+            transform.Rotate(Vector3.forward, -mStepAngles);
             if (mCurAngles <= -mMaxAngles)
             {
                 bAdd = true;
-            }
-            else
-            {
-                transform.Rotate(Vector3.forward, -mStepAngles);
             }
         }
     }

@@ -28,13 +28,10 @@ public class GunRotateScript : MonoBehaviour {
         {
             bAdd = false;
             mCurAngles--;
+            transform.Rotate(Vector3.forward, -mStepAngles);
             if (mCurAngles <= - mMaxAngles)
             {
                 bAdd = true;
-            }
-            else
-            {
-                transform.Rotate(Vector3.forward, -mStepAngles);
             }
 
 

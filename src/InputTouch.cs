@@ -19,7 +19,7 @@ public class InputTouch : MonoBehaviour
         {
             // Only the press frame is skipped; later Moved, Stationary or Ended phases of the same
             // touch are still dispatched.
-            if(EventSystem.current.IsPointerOverGameObject())//如果当前触摸在UI上,则不处理UI后面的事件
+            if(Input.touchCount > 0 ? EventSystem.current.IsPointerOverGameObject(Input.GetTouch(0).fingerId) : EventSystem.current.IsPointerOverGameObject())//如果当前触摸在UI上,则不处理UI后面的事件
             {
                 return;
             }

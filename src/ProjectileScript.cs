@@ -57,11 +57,11 @@ public class ProjectileScript : MonoBehaviour
         // direction.
         if (fFixV>0)
         {
-            fValue = rig.velocity.x / Mathf.Abs(rig.velocity.x);
+            fValue = Mathf.Sign(rig.velocity.x);
         }
         else
         {
-            fValue = (rig.velocity.x / Mathf.Abs(rig.velocity.x)) * -1;
+            fValue = Mathf.Sign(rig.velocity.x) * -1;
         }
 
             // Example: fFixV 12 and velocity.x -3 after a bounce gives -12, restoring full speed.
@@ -69,7 +69,8 @@ public class ProjectileScript : MonoBehaviour
     }
     void OnCollisionEnter2D(Collision2D col)
     {        
-        // Every collision counts, including ones that also destroy the projectile below.
+        // Every collision counts; a hit that destroys the projectile returns before the bounce
+        // limit below.
         mBounces++;
         if (col.gameObject.tag.Equals("BrokenBox"))
         {
@@ -87,6 +88,7 @@ public class ProjectileScript : MonoBehaviour
             // can be fired.
             mGameManager.RemoveProjectileDic(GetComponent<ProjectileScript>().mID);
             Destroy(gameObject);
+            return;
         }
         else if (col.gameObject.tag.Equals("BrokenBoxDisappear"))
         {
@@ -107,6 +109,7 @@ public class ProjectileScript : MonoBehaviour
 
             mGameManager.RemoveProjectileDic(GetComponent<ProjectileScript>().mID);
             Destroy(gameObject);
+            return;
         }
         else if (col.gameObject.tag.Equals("Player"))
         {
@@ -131,12 +134,16 @@ public class ProjectileScript : MonoBehaviour
 
             // The effect spawns at the parent of the removed object, so the player object needs a
             // parent.
-            GameObject mDeathObj = (GameObject)Instantiate(mDeathParticleEffect, playerObj.transform.parent.transform.position, Quaternion.identity);
+            if (playerObj != null)
+            {
+                GameObject mDeathObj = (GameObject)Instantiate(mDeathParticleEffect, playerObj.transform.parent.transform.position, Quaternion.identity);
 
-            Destroy(playerObj);
+                Destroy(playerObj);
+            }
 
             mGameManager.RemoveProjectileDic(GetComponent<ProjectileScript>().mID);
             Destroy(gameObject);
+            return;
         }
         else if (col.gameObject.tag.Equals("AIPlayer"))
         {
@@ -180,6 +187,7 @@ public class ProjectileScript : MonoBehaviour
             {
                 mGameManager.ShowResult(mGameManager.mIsWin);
             }
+            return;
         }
         else
         {

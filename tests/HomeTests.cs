@@ -79,6 +79,10 @@ public class HomeTests : Play
         float gun = Named("Cannon").transform.eulerAngles.z;
         Assert.Equal(0.2f, gun, 3);
         Assert.Equal(359.8f, Named("AICannon").transform.eulerAngles.z, 3);
+        // Five whole sways of 16 frames end where they began.
+        Engine.Run(1.6f);
+        Assert.Equal(gun, Named("Cannon").transform.eulerAngles.z, 3);
+        Assert.Equal(359.8f, Named("AICannon").transform.eulerAngles.z, 3);
         Engine.Run(0.06f);
         Assert.True(Named("Cannon").transform.eulerAngles.z < gun);
     }

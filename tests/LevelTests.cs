@@ -87,6 +87,10 @@ public class LevelTests : Play
         float launch = body.velocity.x;
         Engine.Run(1.2f);
         Assert.Equal(-launch, body.velocity.x, 3);
+
+        Rigidbody2D unfired = Object.Instantiate(Find<RoleControlScript>().mFire).GetComponent<ProjectileScript>().rig;
+        Engine.Frame();
+        Assert.Equal(0, unfired.velocity.x);
     }
 
     [Fact]
@@ -144,6 +148,14 @@ public class LevelTests : Play
         Assert.Equal(0, computer.mHp);
         Assert.True(computer == null);
         Assert.NotNull(Named("DeathParticle"));
+
+        game = LoadLevel(0);
+        RoleBase player = game.mRoleBaseArray[0];
+        player.tag = "Player";
+        player.gameObject.AddComponent<BoxCollider2D>().size = new Vector2(0.8f, 0.8f);
+        ProjectileScript shot = null;
+        Assert.DoesNotContain("Error", Output(() => shot = Shoot("Player", 0.6f)));
+        Assert.True(shot == null && player != null);
     }
 
     [Fact]

@@ -67,6 +67,7 @@ namespace UnityEngine
     public static class Mathf
     {
         public static float Abs(float f) => Math.Abs(f);
+        public static float Sign(float f) => f >= 0 ? 1 : -1;
     }
 
     public static class Random

@@ -51,5 +51,6 @@ namespace UnityEngine.EventSystems
 
         // No UI is laid out here, so the pointer is never over a UI object.
         public bool IsPointerOverGameObject() => false;
+        public bool IsPointerOverGameObject(int pointerId) => false;
     }
 }
