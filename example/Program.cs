@@ -67,8 +67,15 @@ public static class Program
             default:
                 throw new ArgumentException();
         }
-        // Each input gets a frame of its own, as it would in the engine.
+        // Each input gets a frame of its own, as it would in the engine. A frame that loads a scene
+        // (the old scene's camera goes with it) also runs the new scene's first frame, since no
+        // input reaches a scene before that in the engine.
+        Camera camera = UnityEngine.Object.FindObjectOfType<Camera>();
         Engine.Frame();
+        if (camera == null)
+        {
+            Engine.Frame();
+        }
     }
 
     static void Show()

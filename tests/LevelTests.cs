@@ -44,9 +44,9 @@ public class LevelTests : Play
         Engine.Frame();
         Assert.Equal(0, game.mAttackID);
 
-        Shoot("Computer1Body", -0.6f);
+        game.AddProjectileDic(0, 0);
         game.mAIShoot = true;
-        Engine.Frame();
+        Shoot("Computer1Body", -0.6f);
         Assert.Equal(2, game.mAttackID);
     }
 

@@ -53,7 +53,7 @@ namespace UnityEngine
             return copy;
         }
 
-        // Takes effect at the end of the frame, or after t seconds of game time.
+        // Takes effect after the physics step or at the end of the frame, or after t seconds of game time.
         public static void Destroy(Object obj, float t = 0f)
         {
             GameObject go = obj as GameObject ?? (obj as Component)?.gameObject;
